@@ -13,6 +13,7 @@ public class zantingControl : MonoBehaviour {
 	public enum gameState
 	{
 		kaishi,
+		start = kaishi,
 		zanting,
 		jieshu,
 	}
@@ -82,7 +83,7 @@ public class zantingControl : MonoBehaviour {
 			aSource.Play();
 			}
 		}
-		else if(gamestate == gameState.zanting && gameTime > 0)
+		else if(gamestate == gameState.zanting)
 		{
 			bc.enabled = false;
 			daojishi.SetActive(true);
@@ -109,7 +110,7 @@ public class zantingControl : MonoBehaviour {
 		muban.SetActive(false);
 		gamestate = gameState.kaishi;
 		bgSuiji.SendMessage("Start");
-		enemy.SendMessage("Start");
+		enemy.SendMessage("Create");
 		yield return new WaitForSeconds(2);
 
 		bc.enabled = true;
@@ -161,6 +162,7 @@ public class zantingControl : MonoBehaviour {
 	IEnumerator waitForUIEnd()
 	{
 		yield return new WaitForSeconds(0.8f);
+		uiend.GetComponent<TweenPosition>().enabled=true;
 		if(NewBehaviourScript.isWin)
 		{
 		win.SetActive(true);
