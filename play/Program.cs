@@ -114,7 +114,7 @@ public static class Program
         if (OnScreen(Find("uizpaihang")))
             Console.WriteLine($"  {Text(Find("uizpaihang/label"))}: {string.Join(" | ", rows)}");
         var apps = Children("uiend/apps").Select(go => $"{go.name}: {Text(go.transform.GetChild(1).gameObject)} - {Text(go.transform.GetChild(2).gameObject)} [{go.transform.GetChild(0).GetComponent<UISprite>().spriteName}]");
-        if (apps.Any())
+        if (OnScreen(Find("uiend")))
             Console.WriteLine($"  more apps: {string.Join(" | ", apps)}");
         if (GUI.drawn.Count > 0)
             Console.WriteLine($"  GUI: {string.Join(" ", GUI.drawn)}");

@@ -1,6 +1,7 @@
 // Stand-in for what the Unity player does each frame (Start, Update, coroutines, box contacts, OnGUI,
 // Destroy, level loading) and for its static services: Time, Input, Screen, Application, Resources,
-// Debug, PlayerPrefs, GUI. The host (play/ or a test) builds the level and calls Engine.Step.
+// Debug, PlayerPrefs, GUI. The host (play/ or a test) builds the level and calls Engine.Step;
+// a level asked for by LoadLevel is built at the start of the next step.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,7 +17,7 @@ namespace UnityEngine
         static readonly List<Routine> routines = new List<Routine>();
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
         static string levelToLoad;
-        internal static double time;
+        static double time;
         static int frame;
 
         class Routine
@@ -28,10 +29,17 @@ namespace UnityEngine
             public WWW www;
         }
 
-        public static IEnumerable<GameObject> Roots => roots.Select(t => t.gameObject);
-
         public static void Step(float deltaTime)
         {
+            if (levelToLoad != null)
+            {
+                var level = levelToLoad;
+                levelToLoad = null;
+                roots.Clear();
+                routines.Clear();
+                touching.Clear();
+                Application.loader(level);
+            }
             frame++;
             time += deltaTime;
             Time.deltaTime = deltaTime;
@@ -59,15 +67,6 @@ namespace UnityEngine
             }
             destroyed.Clear();
             Input.Clear();
-            if (levelToLoad != null)
-            {
-                var level = levelToLoad;
-                levelToLoad = null;
-                roots.Clear();
-                routines.Clear();
-                touching.Clear();
-                Application.loader(level);
-            }
         }
 
         internal static void LoadLevel(string name) => levelToLoad = name;
@@ -136,7 +135,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime;
-        public static float time => (float)Engine.time;
     }
 
     public struct Touch
@@ -190,7 +188,7 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) => Console.WriteLine(message);
+        public static void Log(object message) => Console.WriteLine("  log: " + message);
     }
 
     public static class PlayerPrefs
