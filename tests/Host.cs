@@ -27,8 +27,11 @@ static class Host
 
     public static T Get<T>(string path) where T : Component => Find(path).GetComponent<T>();
 
-    public static GameObject[] Children(string path) =>
-        Enumerable.Range(0, Find(path).transform.childCount).Select(i => Find(path).transform.GetChild(i).gameObject).ToArray();
+    public static GameObject[] Children(string path)
+    {
+        var parent = Find(path).transform;
+        return Enumerable.Range(0, parent.childCount).Select(i => parent.GetChild(i).gameObject).ToArray();
+    }
 
     public static void Run(float seconds)
     {

@@ -43,7 +43,7 @@ namespace UnityEngine
             frame++;
             time += deltaTime;
             Time.deltaTime = deltaTime;
-            var live = Behaviours().ToList();
+            var live = Behaviours();
             foreach (var b in live.Where(b => !b.started))
             {
                 b.started = true;
@@ -76,7 +76,7 @@ namespace UnityEngine
         static IEnumerable<GameObject> Active(IEnumerable<Transform> level) =>
             level.Where(t => t.gameObject.activeSelf).SelectMany(t => Active(t.children).Prepend(t.gameObject));
 
-        static IEnumerable<MonoBehaviour> Behaviours() =>
+        static List<MonoBehaviour> Behaviours() =>
             Active(roots.ToList()).SelectMany(go => go.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
 
         internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body)
