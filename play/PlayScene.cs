@@ -102,7 +102,7 @@ public static class PlayScene
         Box(ok, 200, 80);
         ok.AddComponent<UIButton>();
         var qrsc = ok.AddComponent<uiuploadQrsc>();
-        (qrsc.label, qrsc.lianwang, qrsc.uiupload1, qrsc.uizpaihang, qrsc.camera) = (Label(Obj("label", name), "").gameObject, lianwang, board, name, camera);
+        (qrsc.label, qrsc.lianwang, qrsc.uiupload1, qrsc.uizpaihang, qrsc.camera) = (Label(Obj("label", name), "").gameObject, lianwang, name, board, camera);
         var title = Label(Obj("label", board, 0, 350), "排行榜").gameObject;
         var grid = Obj("grid", board, 0, 250);
         grid.AddComponent<uizpaihangGrid>().label = title;

@@ -55,8 +55,8 @@ public class uiuploadQrsc : MonoBehaviour {
 			name1 = uil.text;
 		camera.SendMessage("HandleUpLoad");
 		x=0;
-		uiupload1.GetComponent<TweenPosition>().enabled=true;
-		uizpaihang.GetComponent<TweenPosition>().enabled = false;
+		uizpaihang.GetComponent<TweenPosition>().enabled=true;
+		uiupload1.GetComponent<TweenPosition>().enabled = false;
 			NewBehaviourScript.isZpaihang = true;
 			}
 		}
