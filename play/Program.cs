@@ -90,7 +90,7 @@ public static class Program
 
     static void Print()
     {
-        var state = new[] { "kaishi", "zanting", "jieshu" }[(int)zantingControl.gamestate];
+        var state = zantingControl.gamestate;
         var digits = string.Concat(new[] { "wan5", "qian4", "bai3", "shi2", "ge1" }.Select(d => Find("uiplay/fenshu/" + d).GetComponent<UISprite>().spriteName));
         Console.WriteLine($"  state {state}  time {zantingControl.gameTime:0.0}  maxTime {zantingControl.maxTime:0.0}  score {digits}");
         var pause = Find("uiplay/zanting");

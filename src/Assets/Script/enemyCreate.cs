@@ -31,7 +31,7 @@ public class enemyCreate : MonoBehaviour
         {
             yield return new WaitForSeconds(1);
         }
-        if (zantingControl.gamestate == zantingControl.gameState.start)
+        if (zantingControl.gamestate == zantingControl.gameState.kaishi)
         {
             GameObject go1 = GameObject.Find("UI Root/Camera/uiplay/enemy/enemy1");
             _go1 = Instantiate(go1) as GameObject;
@@ -78,7 +78,7 @@ public class enemyCreate : MonoBehaviour
     IEnumerator CreateEnemylr(float range)
     {//创建文字
         yield return new WaitForSeconds(Random.Range(enemylrmin, enemylrmax) * zantingControl.SpeedCreate);
-        if (zantingControl.gamestate == zantingControl.gameState.start)
+        if (zantingControl.gamestate == zantingControl.gameState.kaishi)
         {
             int x = Random.Range(0, 2);
             GameObject go2 = null;

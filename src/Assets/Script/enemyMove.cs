@@ -33,7 +33,7 @@ public class enemyMove : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (zantingControl.gamestate == zantingControl.gameState.start)
+        if (zantingControl.gamestate == zantingControl.gameState.kaishi)
         {
             this.transform.Translate(Vector3.down * Time.deltaTime * speed * zantingControl.SpeedBg);
         }

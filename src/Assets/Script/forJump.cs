@@ -29,7 +29,7 @@ public class forJump : MonoBehaviour
     }
     void OnCollisionEnter(Collision collision)
     {
-        if (zantingControl.gamestate == zantingControl.gameState.start)
+        if (zantingControl.gamestate == zantingControl.gameState.kaishi)
         {
             if (collision.transform.name == "UI Root")//当小人在跳的时候目标位置为玩家位置可以跳过障碍
             {
@@ -50,7 +50,7 @@ public class forJump : MonoBehaviour
     }
     void OnCollisionExit(Collision collider)
     {
-        if (zantingControl.gamestate == zantingControl.gameState.start)
+        if (zantingControl.gamestate == zantingControl.gameState.kaishi)
         {
             if (collider.transform.name == "UI Root")//当小人跳出区域后停在敌机头上
             {

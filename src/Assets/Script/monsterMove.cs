@@ -43,7 +43,7 @@ public class monsterMove : MonoBehaviour
             StartCoroutine(ChangeScale());
             uisa.loop = false;
         }
-        if (zantingControl.gamestate == zantingControl.gameState.start)//游戏进行中
+        if (zantingControl.gamestate == zantingControl.gameState.kaishi)//游戏进行中
         {
             uisa.enabled = true;
             if (player.transform.localPosition.y >= 0)//当玩家小飞机到头时

@@ -45,7 +45,7 @@ public class playerMove : MonoBehaviour
                 speed = 0;
             }
         }
-        if (zantingControl.gamestate == zantingControl.gameState.start)
+        if (zantingControl.gamestate == zantingControl.gameState.kaishi)
         {
             this.transform.Translate(Vector3.up * Time.deltaTime * speed);
         }

@@ -25,7 +25,7 @@ public class shuzhiCreate : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (zantingControl.gamestate == zantingControl.gameState.start)
+        if (zantingControl.gamestate == zantingControl.gameState.kaishi)
         {
             xiao1.transform.Translate(Vector3.down * Time.deltaTime * 0.06f * zantingControl.SpeedBg);
             zhong2.transform.Translate(Vector3.down * Time.deltaTime * 0.075f * zantingControl.SpeedBg);
@@ -56,7 +56,7 @@ public class shuzhiCreate : MonoBehaviour
     IEnumerator CreateShuzhi1(float range)//小一号技能数字
     {
         yield return new WaitForSeconds(Random.Range(shumin, shumax));
-        if (zantingControl.gamestate == zantingControl.gameState.start)
+        if (zantingControl.gamestate == zantingControl.gameState.kaishi)
         {
             GameObject go1 = GameObject.Find("UI Root/Camera/uiplay/bg/bgSuiji/shuzhi1");
             _go1 = Instantiate(go1) as GameObject;
@@ -72,7 +72,7 @@ public class shuzhiCreate : MonoBehaviour
     IEnumerator CreateShuzhi2(float range)//小二号技能数字
     {
         yield return new WaitForSeconds(Random.Range(shumin + 1, shumax + 1));
-        if (zantingControl.gamestate == zantingControl.gameState.start)
+        if (zantingControl.gamestate == zantingControl.gameState.kaishi)
         {
             yield return new WaitForSeconds(Random.Range(shumin, shumax));
             GameObject go2 = GameObject.Find("UI Root/Camera/uiplay/bg/bgSuiji/shuzhi2");

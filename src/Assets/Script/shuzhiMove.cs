@@ -5,7 +5,7 @@ public class shuzhiMove : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (zantingControl.gamestate == zantingControl.gameState.start)
+        if (zantingControl.gamestate == zantingControl.gameState.kaishi)
         {
             this.transform.Translate(Vector3.down * Time.deltaTime * speed * zantingControl.SpeedBg);
         }

@@ -13,7 +13,6 @@ public class zantingControl : MonoBehaviour {
 	public enum gameState
 	{
 		kaishi,
-		start = kaishi,
 		zanting,
 		jieshu,
 	}
