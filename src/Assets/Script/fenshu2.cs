@@ -24,7 +24,7 @@ public class fenshu2 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        strScore = NewBehaviourScript.a.ToString();
+        strScore = NewBehaviourScript.score.ToString();
         ShowScore(strScore, uis5, uis4, uis3, uis2, uis1);
     }
     public static void ShowScore(string strScore, UISprite uis5, UISprite uis4, UISprite uis3, UISprite uis2, UISprite uis1)

@@ -2,7 +2,7 @@ using UnityEngine;
 using Newtonsoft.Json;
 
 public class NewBehaviourScript : MonoBehaviour {
-	public static int a;//分数
+	public static int score;//分数
 	public static bool isWin;
 	public static bool isUpload;
 	public static bool isZpaihang;
@@ -21,14 +21,14 @@ public class NewBehaviourScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		a = (int)zantingControl.score;
+		score = (int)zantingControl.score;
 		if(zantingControl.gamestate == zantingControl.gameState.jieshu && !isEnd)
 		{//游戏结束时比较最高分
 			isEnd = true;
-			isWin = a > PlayerPrefs.GetInt("best");
+			isWin = score > PlayerPrefs.GetInt("best");
 			if(isWin)
 			{
-				PlayerPrefs.SetInt("best", a);
+				PlayerPrefs.SetInt("best", score);
 			}
 		}
 	}
@@ -37,7 +37,7 @@ public class NewBehaviourScript : MonoBehaviour {
 	{
 		WWWForm form = new WWWForm();
 		form.AddField("name", uiuploadQrsc.name1);
-		form.AddField("score", a.ToString());
+		form.AddField("score", score.ToString());
 		grid.SetActive(true);
 		StartCoroutine(WWWHelper.Request(url + "upload", form, ShowRank));
 	}
