@@ -11,7 +11,7 @@ public class monsterMove : MonoBehaviour
     public GameObject targetl;
     public GameObject positionr;
     public GameObject targetr;
-    bool b;
+    bool firstAtTop;
     UIAnchor uiapl;
     UIAnchor uiapr;
     UIAnchor uiatl;
@@ -23,13 +23,12 @@ public class monsterMove : MonoBehaviour
     {
         target = this.transform.localPosition;
         deltaSpeed = 0.25f;
-        UISpriteAnimation uisa = GetComponent<UISpriteAnimation>();
-        uisa.enabled = false;
+        GetComponent<UISpriteAnimation>().enabled = false;
         uiapl = positionl.GetComponent<UIAnchor>();
-        uiapr = targetl.GetComponent<UIAnchor>();
-        uiatl = positionr.GetComponent<UIAnchor>();
+        uiapr = positionr.GetComponent<UIAnchor>();
+        uiatl = targetl.GetComponent<UIAnchor>();
         uiatr = targetr.GetComponent<UIAnchor>();
-        b = true;
+        firstAtTop = true;
     }
     // Update is called once per frame
     void Update()
@@ -48,13 +47,13 @@ public class monsterMove : MonoBehaviour
             uisa.enabled = true;
             if (player.transform.localPosition.y >= 0)//当玩家小飞机到头时
             {
-                if (b)
+                if (firstAtTop)
                 {
                     uiapl.runOnlyOnce = true;//uianchor脚本会运行一次
                     uiapr.runOnlyOnce = true;
                     uiatl.runOnlyOnce = true;
                     uiatr.runOnlyOnce = true;
-                    b = false;
+                    firstAtTop = false;
                 }
                 if (this.transform.localPosition.x < midLine.transform.localPosition.x)
                 {
