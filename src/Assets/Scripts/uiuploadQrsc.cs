@@ -15,14 +15,14 @@ public class uiuploadQrsc : MonoBehaviour {
 	public UIButton uib;
 	public GameObject lianwang;
 	// Update is called once per frame
-	int x=0;
+	int failuresShown=0;
 	void Update () {
-		if(x==0)
+		if(failuresShown==0)
 		{
 		if(!WWWHelper.isOK)
 		{
 			uil.text = "上传失败";
-			x++;
+			failuresShown++;
 		}
 		}
 	}
@@ -54,7 +54,7 @@ public class uiuploadQrsc : MonoBehaviour {
 			{
 			name1 = uil.text;
 		camera.SendMessage("HandleUpLoad");
-		x=0;
+		failuresShown=0;
 		uizpaihang.GetComponent<TweenPosition>().enabled=true;
 		uiupload1.GetComponent<TweenPosition>().enabled = false;
 			NewBehaviourScript.isZpaihang = true;
