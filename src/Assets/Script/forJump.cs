@@ -48,11 +48,11 @@ public class forJump : MonoBehaviour
             }
         }
     }
-    void OnCollisionExit(Collision collider)
+    void OnCollisionExit(Collision collision)
     {
         if (zantingControl.gamestate == zantingControl.gameState.kaishi)
         {
-            if (collider.transform.name == "UI Root")//当小人跳出区域后停在敌机头上
+            if (collision.transform.name == "UI Root")//当小人跳出区域后停在敌机头上
             {
                 if (player.transform.localPosition.x < midLine.transform.localPosition.x)
                 {

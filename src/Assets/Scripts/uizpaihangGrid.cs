@@ -14,7 +14,7 @@ public class uizpaihangGrid : MonoBehaviour {
 		count = this.transform.childCount;
 		for(int i=0;i<count;i++)
 		{
-			this.transform.GetChild(i).transform.localPosition = new Vector3(0,-50*i,0);
+			this.transform.GetChild(i).localPosition = new Vector3(0,-50*i,0);
 		}
 
 		if(count>1)
