@@ -90,9 +90,8 @@ public static class Program
 
     static void Print()
     {
-        var state = zantingControl.gamestate;
         var digits = string.Concat(new[] { "wan5", "qian4", "bai3", "shi2", "ge1" }.Select(d => Find("uiplay/fenshu/" + d).GetComponent<UISprite>().spriteName));
-        Console.WriteLine($"  state {state}  time {zantingControl.gameTime:0.0}  maxTime {zantingControl.maxTime:0.0}  score {digits}");
+        Console.WriteLine($"  state {zantingControl.gamestate}  time {zantingControl.gameTime:0.0}  maxTime {zantingControl.maxTime:0.0}  score {digits}");
         var pause = Find("uiplay/zanting");
         var shown = new[] { "uiplay/muban", "uiplay/daojishi", "uiend", "uiend/win", "uiupload1", "uiupload1/lianwang", "uizpaihang", "uiplay/monster/forJump/l50", "uiplay/monster/forJump/r50" }
             .Where(p => Find(p) is GameObject go && OnScreen(go)).Select(p => p == "uiplay/daojishi" ? "countdown " + Find(p).GetComponent<UISprite>().spriteName : p.Split('/').Last());
